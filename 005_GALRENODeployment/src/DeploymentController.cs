@@ -45,8 +45,7 @@ namespace GALRENO.Deployment
 			if(mDbConnection == null) {			
 				DataBaseConnection DbConnectForm = new DataBaseConnection(mInstallationConfig);
 				DialogResult result = DbConnectForm.ShowDialog();
-				// If the dialog is cancelled, the connection stays null and the InstallProgress
-				// constructor throws ArgumentNullException.
+				// A cancelled dialog ends the installation as cancelled.
 				if(result == DialogResult.OK) {
 					mDbConnection = new OracleConnection();				
 					// The builder quotes values, so a password containing ';' or '=' still yields
@@ -57,6 +56,8 @@ namespace GALRENO.Deployment
 					connectionBuilder.Password = DbConnectForm.DbPassword;
 					mDbConnection.ConnectionString = connectionBuilder.ConnectionString;
 				}
+				else
+					throw new Exception("Configuration of the UNI-from database was cancelled");
 			}
 
 			// InstallProgress starts the worker thread in its constructor, so work begins before

@@ -88,18 +88,25 @@ namespace GALRENO.Deployment
 
 		private void WorkComplete(string message) {
 			groupBox2.Text = message;
+			// The log is written first: setting DialogResult closes the dialog, and closing closes
+			// the log.
+			logWriter.WriteLine("Installation of database components complete");
+			logWriter.Flush();
 			// An Abort set earlier by a script error is kept, so a run with a failed script ends
 			// as Abort, not OK.
 			if(DialogResult != DialogResult.Abort)
 				DialogResult = DialogResult.OK;
-			logWriter.WriteLine("Installation of database components complete");
-			logWriter.Flush();
 			this.Close();
 		}
 
 		private void LogMessageHandler(String message, LogLevel level) {
-			logWriter.WriteLine(DecodeLogLevel(level) + message);
-			logWriter.Flush();
+			try {
+				logWriter.WriteLine(DecodeLogLevel(level) + message);
+				logWriter.Flush();
+			}
+			catch(ObjectDisposedException) {
+				// A script error has already ended the run and closed the log.
+			}
 		}
 
 		private void ScriptErrorHandler(String message) {

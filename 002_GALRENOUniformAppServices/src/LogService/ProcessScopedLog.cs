@@ -5,7 +5,8 @@ namespace GALRENO.UniformAppServices.LogService
 {
 	/// <summary>
 	/// The log of the whole process, backed by log4net. The appenders come from the log4net
-	/// section of the host's configuration file, read once on first use.
+	/// section of the host's configuration file, read once on first use; without one, nothing is
+	/// logged.
 	/// </summary>
 	public class ProcessScopedLog
 	{
@@ -13,7 +14,8 @@ namespace GALRENO.UniformAppServices.LogService
 
 		static ProcessScopedLog()
 		{
-			log4net.Config.XmlConfigurator.Configure();
+			if (System.Configuration.ConfigurationManager.GetSection("log4net") != null)
+				log4net.Config.XmlConfigurator.Configure();
 			m_log = LogManager.GetLogger("GALRENO.Uniform");
 		}
 

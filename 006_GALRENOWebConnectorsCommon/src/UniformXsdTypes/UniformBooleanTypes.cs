@@ -5,6 +5,7 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
     /// <summary>
     /// Null comes first, so a default-initialised field of this type is Null, not No.
     /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.connector-vendor.example/schema/uniform/72b/common/uniformtypes")]
     public enum YesNoField { Null, No, Yes };
 
    	/// <summary>
@@ -63,6 +64,7 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
     /// <summary>
     /// As with YesNoField, the default value is Null.
     /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.connector-vendor.example/schema/uniform/72b/common/uniformtypes")]
     public enum TrueFalseField { Null, False, True };
    	/// <summary>
 	/// Description of TrueFalseFieldConverter

@@ -1,0 +1,1 @@
+create view test_view as select versid from scsiteinfo;
