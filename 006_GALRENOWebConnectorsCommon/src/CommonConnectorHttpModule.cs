@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Web.SessionState;
 
 using GALRENO.UniformAppServices;
+using LogService = GALRENO.UniformAppServices.LogService;
 using GALRENO.CentralServices.SC.Authentication;
 using GALRENO.Web.Connectors.Common;
 
@@ -115,8 +116,8 @@ namespace GALRENO.Web.Connectors.Common
             if (app.Context != null && app.Context.Session != null)
             {
                 //if an authentication credentials object exists pass it off to the session state correlation object to handle.
-                AuthenticationCredentials session = app.Context.Session["UserCredentials"] as AuthenticationCredentials;
-                // Only an AuthenticationCredentials object stored under "UserCredentials" triggers
+                AuthenticationCredentials session = app.Context.Session[AspSessionAuthenticationManager.SESSION_KEY] as AuthenticationCredentials;
+                // Only an AuthenticationCredentials object stored under the manager's key triggers
                 // logout; a missing value or one of another type is ignored.
                 if (session != null)
                 {

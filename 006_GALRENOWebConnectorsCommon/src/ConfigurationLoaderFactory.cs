@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 
 using GALRENO.UniformAppServices;
+using LogService = GALRENO.UniformAppServices.LogService;
 
 namespace GALRENO.Web.Connectors.Common
 {

@@ -12,7 +12,6 @@ using GALRENO.Persistence.ORMetadata;
 using GALRENO.Web.Connectors.Common.UniformXsdTypes;
 using GALRENO.CentralServices.CN;
 using GALRENO.CentralServices.SC;
-using GALRENO.UniformAppServices.StandardWebExtensions;
 
 namespace GALRENO.Web.Connectors.Common
 {

@@ -1,1 +1,0 @@
-create view test_view as select versid from scsiteinfo;
