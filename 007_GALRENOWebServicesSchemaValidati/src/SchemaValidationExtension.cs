@@ -82,6 +82,12 @@ namespace GALRENO.Web.Services.SchemaValidation
 
             return(valExtensionSettings);
         }
+        private static void throwOnSchemaError(object sender, ValidationEventArgs e)
+        {
+            if (e.Severity == XmlSeverityType.Error)
+                throw new XmlSchemaException(e.Message, e.Exception);
+        }
+
         public override void ProcessMessage(SoapMessage message) 
         {
             // Only the raw request is checked. After deserialization the stream has already been
@@ -96,14 +102,18 @@ namespace GALRENO.Web.Services.SchemaValidation
                     requestStream.DtdProcessing = DtdProcessing.Prohibit;
                     requestStream.XmlResolver = null;
                     XmlValidatingReader validatingReader = new XmlValidatingReader(requestStream);
-                    validatingReader.XmlResolver = null;
+                    // A resolver that resolves nothing: under Mono a null one also turns off the
+                    // schema collection.
+                    validatingReader.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver(System.Xml.Resolvers.XmlKnownDtds.None);
 
                     validatingReader.Schemas.Add(m_valExtensionSettings.SchemaCollection);
+                    // Mono's reader only reports schema errors to a handler, so the handler throws.
+                    validatingReader.ValidationEventHandler += new ValidationEventHandler(throwOnSchemaError);
 
                     // Validate request XML
                     while (validatingReader.Read()) {}
-                    // No ValidationEventHandler is attached, so the first schema error throws out
-                    // of the read loop. Reaching here means the whole document passed.
+                    // The first schema error throws out of the read loop. Reaching here means the
+                    // whole document passed.
                     ProcessScopedLog.Debug("Web Service request validated by SchemaValidation SOAP extension.");
                 }
                 catch(Exception exc)

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="GALRENO.Web.Connectors.Planning.PlanningConnectorService, GALRENO.Web.Connectors.Planning" %>
