@@ -147,10 +147,11 @@ namespace System.Data.OracleClient
 	public sealed class OracleDataReader : IDisposable
 	{
 		private readonly SqliteDataReader m_reader;
+		private bool m_bOnRow;
 
 		internal OracleDataReader(SqliteDataReader reader) { m_reader = reader; }
 
-		public bool Read() { return m_reader.Read(); }
+		public bool Read() { return m_bOnRow = m_reader.Read(); }
 
 		public int FieldCount { get { return m_reader.FieldCount; } }
 
@@ -162,6 +163,8 @@ namespace System.Data.OracleClient
 
 		public OracleString GetOracleString(int i)
 		{
+			if (!m_bOnRow)
+				throw new InvalidOperationException("No data exists for the row/column.");
 			return m_reader.IsDBNull(i) ? OracleString.Null : new OracleString(Convert.ToString(m_reader.GetValue(i)));
 		}
 

@@ -1,0 +1,1 @@
+create view v_bad as selekt 1;

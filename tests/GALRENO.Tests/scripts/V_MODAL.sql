@@ -1,0 +1,1 @@
+create view v_modal as select 1 as x;
