@@ -20,6 +20,8 @@ start)
 	stop
 	mkdir -p "$SITE/bin" "$RUN"
 	cp "$ROOT"/003_GALRENOWebConnectorsPlanning/bin/Debug/net48/*.dll "$SITE/bin/"
+	# The documents that the service's binding Locations name (wsdl/) and its schemas (xsd/).
+	mono "$ROOT/003_GALRENOWebConnectorsPlanning/wsdlexport/bin/Debug/net48/WsdlExport.exe" "$SITE/bin" "$SITE" > /dev/null
 	# The stand-in Uni-form database, prepared for the connector by the deployment tool's console.
 	if [ ! -f "$SITE/App_Data/uniform.db" ]; then
 		sqlite3 "$SITE/App_Data/uniform.db" < "$ROOT/stubs/uniform.sql"
