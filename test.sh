@@ -8,7 +8,6 @@ dotnet build GALRENO.slnx -nologo -v q
 RUNNER="$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe"
 set +e
 (cd tests/GALRENO.Tests/bin/Debug/net48 && MONO_IOMAP=all xvfb-run -a mono "$RUNNER" GALRENO.Tests.dll -noshadow -parallel none -xml "$PWD/results.xml")
-code=$?
 SITE_RESULTS="$(tests/site-check.sh)"
 set -e
 echo "$SITE_RESULTS"

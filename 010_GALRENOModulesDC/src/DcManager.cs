@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data.OracleClient;
 using System.Reflection;
 using System.Text;
@@ -167,7 +166,7 @@ namespace GALRENO.Modules.DC
 		{
 			StringBuilder columns = new StringBuilder();
 			StringBuilder values = new StringBuilder();
-			ArrayList parameters = new ArrayList();
+			OracleCommand insert = m_session.CreateCommand(null);
 			foreach (FieldMap field in ClassMapRepository.GetClassMap(typeof(DcApplication)).Fields)
 			{
 				if (field.Name.EndsWith("_Text") || field.Name.EndsWith("_Name"))
@@ -179,11 +178,9 @@ namespace GALRENO.Modules.DC
 				}
 				columns.Append(field.Column);
 				values.Append(":" + field.Column);
-				parameters.Add(new DictionaryEntry(field.Column, toDbValue(typeof(DcApplication).GetField(field.Name).GetValue(app))));
+				insert.Parameters.AddWithValue(field.Column, toDbValue(typeof(DcApplication).GetField(field.Name).GetValue(app)));
 			}
-			OracleCommand insert = m_session.CreateCommand("INSERT INTO " + APPLICATION_TABLE + " (" + columns + ") VALUES (" + values + ")");
-			foreach (DictionaryEntry param in parameters)
-				insert.Parameters.AddWithValue((string)param.Key, param.Value);
+			insert.CommandText = "INSERT INTO " + APPLICATION_TABLE + " (" + columns + ") VALUES (" + values + ")";
 			insert.ExecuteNonQuery();
 		}
 

@@ -56,17 +56,5 @@ namespace GALRENO.CentralServices.CN
 			list.CodeValues = session.RetrieveObjectList(codeSelect, typeof(CnCode));
 			return list;
 		}
-
-		/// <summary>
-		/// The text of a code in a list, or null when the list has no such code.
-		/// </summary>
-		public static string GetCodeText(PersistenceSession session, string strListName, string strCodeValue)
-		{
-			SelectStatement select = SelectStatementBuilder.BuildStatementWithWhereSql(typeof(CnCode), "LISTNAME = :listname AND CODEVALUE = :codevalue");
-			select.Parameters["listname"] = strListName;
-			select.Parameters["codevalue"] = strCodeValue;
-			CnCode code = (CnCode)session.RetrieveObject(select, typeof(CnCode));
-			return code == null ? null : code.CodeText;
-		}
 	}
 }

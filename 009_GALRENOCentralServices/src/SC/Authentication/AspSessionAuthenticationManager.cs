@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using System.Web.SessionState;
 
 namespace GALRENO.CentralServices.SC.Authentication
 {
@@ -10,11 +11,17 @@ namespace GALRENO.CentralServices.SC.Authentication
 	{
 		public const string SESSION_KEY = "UFWEB_UserCredentials";
 
+		/// <summary>
+		/// The session of the current request, or null outside one.
+		/// </summary>
+		private static HttpSessionState currentSession
+		{
+			get { return HttpContext.Current == null ? null : HttpContext.Current.Session; }
+		}
+
 		public void LoadCredentialsFromHttpContext()
 		{
-			HttpContext context = HttpContext.Current;
-			m_credentials = context == null || context.Session == null ? null
-				: context.Session[SESSION_KEY] as AuthenticationCredentials;
+			m_credentials = currentSession == null ? null : currentSession[SESSION_KEY] as AuthenticationCredentials;
 		}
 
 		/// <summary>
@@ -22,11 +29,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// </summary>
 		public string UniqueContextID
 		{
-			get
-			{
-				HttpContext context = HttpContext.Current;
-				return context == null || context.Session == null ? "" : context.Session.SessionID;
-			}
+			get { return currentSession == null ? "" : currentSession.SessionID; }
 		}
 
 		/// <summary>
@@ -40,9 +43,8 @@ namespace GALRENO.CentralServices.SC.Authentication
 		protected override void storeCredentials(AuthenticationCredentials credentials)
 		{
 			base.storeCredentials(credentials);
-			HttpContext context = HttpContext.Current;
-			if (context != null && context.Session != null)
-				context.Session[SESSION_KEY] = credentials;
+			if (currentSession != null)
+				currentSession[SESSION_KEY] = credentials;
 		}
 	}
 }
