@@ -17,9 +17,9 @@ namespace GALRENO.UniformAppServices
 	public class AssemblyConfigFileHandler
 	{
 		/// <summary>
-		/// Static, so constructing any instance replaces the settings that every instance reads.
+		/// The settings of this handler's assembly.
 		/// </summary>
-		private static IDictionary m_settingsDictionary;
+		private IDictionary m_settingsDictionary;
 
 		/// <summary>
 		/// GetCallingAssembly resolves to the assembly that calls this constructor, not this
@@ -65,11 +65,13 @@ namespace GALRENO.UniformAppServices
 			{
 				string strAsFilePath = AssemblyConfigFileHandler.MakeConfigFilePathFromAssembly(asm);
 				XmlDocument cfgDoc = new XmlDocument();
-				XmlTextReader cfgReader = new XmlTextReader(strAsFilePath);
-				// With no resolver, the reader does not fetch external DTDs or entities named in
-				// the file.
-				cfgReader.XmlResolver = null;
-				cfgDoc.Load(cfgReader);
+				using(XmlTextReader cfgReader = new XmlTextReader(strAsFilePath))
+				{
+					// With no resolver, the reader does not fetch external DTDs or entities named in
+					// the file.
+					cfgReader.XmlResolver = null;
+					cfgDoc.Load(cfgReader);
+				}
 				//Retreive node collection
 				XmlNodeList nodeCol = cfgDoc.GetElementsByTagName("assemblySettings");
 
@@ -114,9 +116,11 @@ namespace GALRENO.UniformAppServices
 			Type t = Type.GetType(strTypeName);
 			XmlSerializer ser = new XmlSerializer(t);
 			XmlDocument cfgDoc = new XmlDocument();
-			XmlTextReader cfgReader = new XmlTextReader(strConfigFilePath);
-			cfgReader.XmlResolver = null;
-			cfgDoc.Load(cfgReader);
+			using(XmlTextReader cfgReader = new XmlTextReader(strConfigFilePath))
+			{
+				cfgReader.XmlResolver = null;
+				cfgDoc.Load(cfgReader);
+			}
 			//Retreive node collection
 			XmlNodeList nodeCol = cfgDoc.SelectNodes("//" + strSectionName);
 
@@ -150,9 +154,11 @@ namespace GALRENO.UniformAppServices
 			object context = new object();
 
 			XmlDocument section = new XmlDocument();
-			XmlTextReader cfgReader = new XmlTextReader(strCfgFile);
-			cfgReader.XmlResolver = null;
-			section.Load(cfgReader);
+			using(XmlTextReader cfgReader = new XmlTextReader(strCfgFile))
+			{
+				cfgReader.XmlResolver = null;
+				section.Load(cfgReader);
+			}
 			
 			// The section must be a direct child of the root configuration element.
 			return sh.Create(parent, context, section.SelectSingleNode("//configuration/" + strSectionName));

@@ -9,10 +9,10 @@ namespace GALRENO.UniformAppServices
 		public CommandLineArgParser(String[] Args)
 		{
 			Parameters = new StringDictionary();
-			// Splits on a leading "-", "--" or "/" and on "=" or ":", with at most three parts:
-			// "-name=value" gives "", "name", "value"; "-flag" gives "", "flag"; a bare word gives
-			// one part. The limit keeps "/path=C:\x" whole as "C:\x".
-			Regex Spliter = new Regex(@"^-{1,2}|^/|=|:",
+			// Splits on a leading "-", "--" or "/" and on the first "=" or ":" after the name, with
+			// at most three parts: "-name=value" gives "", "name", "value"; "-flag" gives "", "flag";
+			// a bare word, even "C:\x", gives one part. "/path=C:\x" keeps "C:\x" whole.
+			Regex Spliter = new Regex(@"^-{1,2}|^/|(?<=^(?:-{1,2}|/)[^=:]*)[=:]",
 				RegexOptions.IgnoreCase|RegexOptions.Compiled);
 
 			// Strips one optional quote from each end, so "'abc'" becomes abc.

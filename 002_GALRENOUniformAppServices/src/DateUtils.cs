@@ -51,9 +51,9 @@ namespace GALRENO.UniformAppServices
 			double diff = 0;
 			try
 			{
-				// The span is start minus end, so an endDate later than startDate gives a negative
-				// result in every case except "w", which VB computes separately.
-				TimeSpan TS = new TimeSpan(startDate.Ticks-endDate.Ticks);
+				// The span is end minus start, so an endDate later than startDate gives a positive
+				// result, as in the "w" case, which VB computes separately.
+				TimeSpan TS = new TimeSpan(endDate.Ticks-startDate.Ticks);
 
 				switch (howtocompare.ToLower())
 				{
@@ -76,7 +76,7 @@ namespace GALRENO.UniformAppServices
 						diff=Convert.ToDouble(TS.TotalDays/365);
 						break;
 					case "q":
-						diff=Convert.ToDouble((TS.TotalDays/365)/4);
+						diff=Convert.ToDouble((TS.TotalDays/365)*4);
 						break;
 					case "w":
 						diff = DateAndTime.DateDiff("w", startDate, endDate, (Microsoft.VisualBasic.FirstDayOfWeek)dayOfWeek, FirstWeekOfYear.System);

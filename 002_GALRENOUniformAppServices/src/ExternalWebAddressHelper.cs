@@ -26,7 +26,7 @@ namespace GALRENO.UniformAppServices
 							hasExtWebAddress.ExternalWebAddress += "&"; 
 						}
 						hasExtWebAddress.ExternalWebAddress += qParam.ParameterName + "=";
-						hasExtWebAddress.ExternalWebAddress += ReflectionUtils.GetNamedMemberValue(hasExtWebAddress, qParam.MemberName, qParam.MemberType).ToString(); 
+						hasExtWebAddress.ExternalWebAddress += System.Uri.EscapeDataString(ReflectionUtils.GetNamedMemberValue(hasExtWebAddress, qParam.MemberName, qParam.MemberType).ToString()); 
 						isFirst = false;
 					}
 				}

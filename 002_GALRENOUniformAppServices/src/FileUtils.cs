@@ -49,7 +49,7 @@ namespace GALRENO.UniformAppServices
 			ASCIIEncoding encoding = new ASCIIEncoding();
 			byte[] byteData = encoding.GetBytes(strData);
 
-			using(FileStream fs = File.OpenWrite(strFilePath))
+			using(FileStream fs = File.Create(strFilePath))
 			{
 				fs.Write(byteData, 0, byteData.Length);
 

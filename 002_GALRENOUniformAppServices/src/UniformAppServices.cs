@@ -533,13 +533,13 @@ namespace GALRENO.UniformAppServices
 			// though Amount itself holds a value.
 			System.String strSpecifiedFlag = strPropName + "Specified";
 
-			// GetMember matches public members of any kind with this exact name. In this method
-			// the flag is then read with property binding flags and cast to bool.
+			// GetMember matches public members of any kind with this exact name. The flag is then
+			// read as a field or a property and cast to bool.
 			if (objType.GetMember(strSpecifiedFlag).Length > 0) 
 			{
 				bool IsSpecified = 
 					(bool)objType.InvokeMember(strSpecifiedFlag,
-					BindingFlags.GetProperty | BindingFlags.Instance | BindingFlags.Public ,
+					BindingFlags.GetProperty | BindingFlags.GetField | BindingFlags.Instance | BindingFlags.Public ,
 					null, obj, new object[0]);
 
 				if (!IsSpecified) 
@@ -600,15 +600,14 @@ namespace GALRENO.UniformAppServices
 		public static System.Object GetFieldValue(System.Object obj, System.String strFieldName)
 		{
 			System.Type objType = obj.GetType();
-			// This is the same presence check as in GetPropertyValue, except that here the flag is
-			// read with field binding flags.
+			// This is the same presence check as in GetPropertyValue.
 			System.String strSpecifiedFlag = strFieldName + "Specified";
 
 			if (objType.GetMember(strSpecifiedFlag).Length > 0) 
 			{
 				bool IsSpecified = 
 					(bool)objType.InvokeMember(strSpecifiedFlag,
-					BindingFlags.GetField | BindingFlags.Instance | BindingFlags.Public ,
+					BindingFlags.GetField | BindingFlags.GetProperty | BindingFlags.Instance | BindingFlags.Public ,
 					null, obj, new object[0]);
 
 				if (!IsSpecified) 
@@ -843,9 +842,8 @@ namespace GALRENO.UniformAppServices
 			StreamWriter sw = new StreamWriter(toStream, encoding);
 
 			// The whole source, read from fromStream's current position, is loaded into one
-			// string. WriteLine then writes it with the writer's line terminator appended, so the
-			// target receives the source text plus one extra newline.
-			sw.WriteLine(sr.ReadToEnd());    // Copy Stream Content
+			// string and written as it is.
+			sw.Write(sr.ReadToEnd());    // Copy Stream Content
 			// Flush pushes the buffered text into toStream. Neither the reader nor the writer is
 			// closed, so both streams stay open for the caller to manage.
 			sw.Flush();    // Refresh the Stream
@@ -1030,7 +1028,6 @@ namespace GALRENO.UniformAppServices
 		{
 			// Each code is "{" followed by one character, and each is replaced by exactly one
 			// character. For example, "Line{+Next" becomes "Line", a line feed, then "Next".
-			strTRX = strTRX.Replace("{A","{");  // Accented a
 			strTRX = strTRX.Replace("{B","|");  // Accented i
 			strTRX = strTRX.Replace("{C","}");  // Accented e
 			strTRX = strTRX.Replace("{D","~");  // Accented o
@@ -1038,6 +1035,8 @@ namespace GALRENO.UniformAppServices
 			strTRX = strTRX.Replace("{+",Constants.vbLf);
 			strTRX = strTRX.Replace("{.",Constants.vbCr);
 			strTRX = strTRX.Replace("{*",Constants.vbTab);
+			// Last, so the brace it leaves is not read as the start of another code.
+			strTRX = strTRX.Replace("{A","{");  // Accented a
 			return strTRX;
 		}
 
@@ -1072,7 +1071,8 @@ namespace GALRENO.UniformAppServices
 		/// <returns></returns>
 		public override FieldInfo BindToField(BindingFlags bindingAttr, FieldInfo[] match, object value, CultureInfo culture)
 		{
-			// The first candidate whose field type ChangeType can produce from value is returned,
+			// The first candidate whose field type ChangeType can produce from value (any, for a
+			// null value) is returned,
 			// so the order of match decides which field wins. A primitive mismatch gives null and
 			// moves on. A failing non-primitive conversion throws out of this method instead.
 			if (match == null) 
@@ -1080,7 +1080,7 @@ namespace GALRENO.UniformAppServices
 
 			for (int i=0;i<match.Length;i++)
 			{
-				if (ChangeType(value, match[i].FieldType, culture) != null)
+				if (value == null || ChangeType(value, match[i].FieldType, culture) != null)
 					return match[i];
 			}
 
@@ -1143,8 +1143,9 @@ namespace GALRENO.UniformAppServices
 							}
 						}
 						// The argument is only tested for conversion and is not replaced by the
-						// converted value. The first argument that fails abandons this candidate.
-						if (ChangeType(args[j], parameters[j].ParameterType, culture) == null)
+						// converted value; a null one needs none. The first argument that fails
+						// abandons this candidate.
+						if (args[j] != null && ChangeType(args[j], parameters[j].ParameterType, culture) == null)
 							break;
 						j2 ++;
 					}
@@ -1170,8 +1171,8 @@ namespace GALRENO.UniformAppServices
 		{
 			// Conversion between two primitive types is allowed only along the table in
 			// CanConvertFrom. An int converts to a long, but a long to an int returns null, which
-			// BindToField and BindToMethod treat as no match. A null value throws here, at
-			// GetType.
+			// BindToField and BindToMethod treat as no match. They pass no null value here,
+			// since null needs no conversion.
 			if (value.GetType().IsPrimitive && myChangeType.IsPrimitive)
 			{
 				if (CanConvertFrom(value.GetType(), myChangeType))
@@ -1279,9 +1280,8 @@ namespace GALRENO.UniformAppServices
 						j2 ++;
 					}
 
-					// The return-type test passes returnType and the runtime type of the
-					// PropertyInfo object itself to CanConvertFrom.
-					if (j2 == indexes.Length && CanConvertFrom(returnType, match[i].GetType()))
+					// The return type, when one is given, must convert to the property's type.
+					if (j2 == indexes.Length && (returnType == null || CanConvertFrom(returnType, match[i].PropertyType)))
 						return match[i];
 				}
 			}

@@ -180,6 +180,7 @@ namespace GALRENO.UniformAppServices
 		}
 		public WebServiceRequestException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
+			m_strUrl = info.GetString("ServiceUrl");
 		}
 
 		public string ServiceUrl

@@ -89,12 +89,14 @@ namespace GALRENO.UniformAppServices
 				throw new UniformException("The specified xml file \"" + strFilePath + "\" could not be generated as the file already exists.  If you wish to overwrite the file the bOverwrite parameter must be set to true.");
 			}
 
-			FileStream fs = new FileStream(strFilePath, FileMode.Create, FileAccess.Write);
+			FileStream fs = null;
 			Type objType = obj.GetType();
 
 			try
 			{
 				XmlSerializer ser = new XmlSerializer(objType);
+				// The file is only opened, and an existing one emptied, once the type can be serialized.
+				fs = new FileStream(strFilePath, FileMode.Create, FileAccess.Write);
 				ser.Serialize(fs, obj);
 			}
 			catch (Exception ex)
@@ -105,7 +107,7 @@ namespace GALRENO.UniformAppServices
 			}
 			finally
 			{
-				fs.Close();
+				if (fs != null) fs.Close();
 			}
 		}
 

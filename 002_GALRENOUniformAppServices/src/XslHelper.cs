@@ -28,7 +28,7 @@ namespace GALRENO.UniformAppServices
 		/// </summary>
 		private static XslTransform getXslFromCache(string strKeyValue)
 		{
-			return (XslTransform)m_xslCache.GetCachedObject(strKeyValue);
+			return m_bCachingDisabled ? null : (XslTransform)m_xslCache.GetCachedObject(strKeyValue);
 
 		}
 
@@ -133,7 +133,8 @@ namespace GALRENO.UniformAppServices
 				XPathDocument xmlInput = loadXPathDocumentFromString(strXsl);
 
 				XslTransform xslt = new XslTransform();
-				xslt.Load(xmlInput, null, Assembly.GetCallingAssembly().Evidence);
+				// No evidence: a stylesheet string gets none of this library's trust for its scripts.
+				xslt.Load(xmlInput, null, null);
 
 				return xslTransformAsString(xslt, xslInput, xslParams, xmlResolver);
 			}
@@ -226,15 +227,15 @@ namespace GALRENO.UniformAppServices
 					LogService.ProcessScopedLog.Error("An error occured during an Xsl transformation.", ex);
 
 					sb.Append("<description>");
-					sb.Append(ex.Message);
+					sb.Append(XmlUtils.ReplaceReservedChars(ex.Message));
 					sb.Append("</description>");
 
 					sb.Append("<source>");
-					sb.Append(ex.StackTrace);
+					sb.Append(XmlUtils.ReplaceReservedChars(ex.StackTrace));
 					sb.Append("</source>");
 
 					sb.Append("<innerException>");
-					sb.Append(ex.InnerException);
+					sb.Append(XmlUtils.ReplaceReservedChars(Convert.ToString(ex.InnerException)));
 					sb.Append("</innerException>");
 
 					sb.Append("<when>");

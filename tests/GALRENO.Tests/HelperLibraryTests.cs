@@ -24,6 +24,9 @@ namespace GALRENO.Tests
 		public TrueFalseCharField Truth;
 		public int Count;
 		public bool CountSpecified;
+		public string Title { get; set; }
+		public string this[int i] { get { return "by number"; } }
+		public string this[string s] { get { return "by name"; } }
 	}
 
 	public class HelperLibraryTests
@@ -73,6 +76,11 @@ namespace GALRENO.Tests
 			Assert.True(ReflectionUtils.GetSpecifiedFlagValue(sample, typeof(Sample), "Count"));
 			Assert.Throws<UniformException>(() => ReflectionUtils.GetSpecifiedFlagValue(sample, typeof(Sample), "Name"));
 			Assert.Equal(42, ReflectionUtils.GetNamedMemberValue(sample, "Count", MemberTypes.Field));
+			ReflectionUtils.SetPropertyValue(sample, "Title", "x", binder);
+			ReflectionUtils.SetPropertyValue(sample, "Title", null, binder);
+			Assert.Null(sample.Title);
+			PropertyInfo byNumber = typeof(Sample).GetProperty("Item", BindingFlags.Public | BindingFlags.Instance, binder, typeof(string), new[] { typeof(int) }, null);
+			Assert.Equal(typeof(int), byNumber.GetIndexParameters()[0].ParameterType);
 		}
 
 		[Fact]
@@ -144,13 +152,18 @@ namespace GALRENO.Tests
 			GALRENO.UniformAppServices.DbConnection.UniformDatabaseAliases aliases = (GALRENO.UniformAppServices.DbConnection.UniformDatabaseAliases)
 				AssemblyConfigFileHandler.GetDeserializedConfigObject(strPath, "GALRENO.Uniform/UniformDatabaseAliases");
 			Assert.Equal("test-uniform.db", aliases.Aliases[0].DataSource);
+			// Each handler keeps the settings of its own assembly.
+			AssemblyConfigFileHandler handler = new AssemblyConfigFileHandler(Assembly.GetExecutingAssembly());
+			new AssemblyConfigFileHandler(typeof(FactAttribute).Assembly);
+			Assert.Equal("from the test assembly", handler["origin"]);
 		}
 
 		[Fact]
 		public void CommandLineParametersAreParsed()
 		{
-			CommandLineArgParser args = new CommandLineArgParser(new[] { "-user=bob", "--db", "'LIVE'", "/verbose" });
+			CommandLineArgParser args = new CommandLineArgParser(new[] { "-user=bob", "--db", "'LIVE'", "/verbose", "-dir", @"C:\temp" });
 			Assert.Equal("bob", args["user"]);
+			Assert.Equal(@"C:\temp", args["dir"]);
 			Assert.Equal("LIVE", args["db"]);
 			Assert.Equal("true", args["verbose"]);
 			Assert.Null(args["none"]);
@@ -163,9 +176,10 @@ namespace GALRENO.Tests
 			Assert.Equal("02/03/2026", DateFormatter.GetFormattedDate(date));
 			Assert.Equal("09:05:07", DateFormatter.GetFormattedTime(date));
 			Assert.Equal("2nd", DateFormatter.DayToOrdinal(date));
-			// Start minus end; "m" is minutes.
-			Assert.Equal(10, DateUtils.DateDiff("d", date.AddDays(10), date));
-			Assert.Equal(-90, DateUtils.DateDiff("m", date, date.AddHours(1.5)));
+			// End minus start; "m" is minutes.
+			Assert.Equal(-10, DateUtils.DateDiff("d", date.AddDays(10), date));
+			Assert.Equal(90, DateUtils.DateDiff("m", date, date.AddHours(1.5)));
+			Assert.Equal(4, DateUtils.DateDiff("q", date, date.AddDays(365)));
 		}
 
 		[Fact]
@@ -195,6 +209,9 @@ namespace GALRENO.Tests
 			Addressed target = new Addressed();
 			ExternalWebAddressHelper.SetWebAddress(target, def);
 			Assert.Equal("http://localhost/page?key=K1", target.ExternalWebAddress);
+			target.Key = "A & B=C";
+			ExternalWebAddressHelper.SetWebAddress(target, def);
+			Assert.Equal("http://localhost/page?key=A%20%26%20B%3DC", target.ExternalWebAddress);
 		}
 
 		[Fact]
@@ -202,7 +219,8 @@ namespace GALRENO.Tests
 		{
 			string strPath = FileUtils.MakeTempFileName("txt");
 			FileUtils.SaveStringToFile("hello", strPath);
-			Assert.Equal("hello", FileUtils.GetTextFileContent(strPath));
+			FileUtils.SaveStringToFile("hi", strPath);
+			Assert.Equal("hi", FileUtils.GetTextFileContent(strPath));
 			File.Delete(strPath);
 			Assert.Throws<UniformException>(() => FileUtils.GetTextFileContent(strPath, true));
 		}
@@ -289,6 +307,9 @@ namespace GALRENO.Tests
 			string strXsl = "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'><xsl:output method='text'/><xsl:template match='/'>Hello <xsl:value-of select='/a'/></xsl:template></xsl:stylesheet>";
 			Assert.Equal("Hello World", XslHelper.TransformFromString("<a>World</a>", strXsl, null));
 			Assert.StartsWith("<error><description>", XslHelper.TransformFromString("<a>World</a>", "<not-xsl/>", null));
+			// The error of a select with "<" in it is still a well-formed document.
+			string strError = XslHelper.TransformFromString("<a>World</a>", strXsl.Replace("/a", "1 &lt;"), null);
+			Assert.Equal("error", XmlUtils.CreateXmlDocumentFromString(strError).DocumentElement.Name);
 		}
 
 		[Fact]

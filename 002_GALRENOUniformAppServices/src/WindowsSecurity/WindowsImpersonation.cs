@@ -82,14 +82,13 @@ namespace GALRENO.UniformAppServices.WindowsSecurity
 					throw new Win32Exception(iError);
 				}
 			}
-			catch(Exception)
+			finally
 			{
-				// Free the tokens.
+				// Free the tokens; the impersonated identity holds its own copy.
 				if(token!= IntPtr.Zero)
 					CloseHandle(token);
 				if(tokenDuplicate != IntPtr.Zero)
 					CloseHandle(tokenDuplicate);
-				throw;
 			}
 
 			return bRetVal;

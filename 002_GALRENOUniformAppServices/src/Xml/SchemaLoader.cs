@@ -58,6 +58,7 @@ namespace GALRENO.UniformAppServices.Xml
 			catch (Exception ex)
 			{
 				LogService.ProcessScopedLog.Error("Error loading schema file " + strFilePath, ex);
+				return false;
 			}
 			finally
 			{

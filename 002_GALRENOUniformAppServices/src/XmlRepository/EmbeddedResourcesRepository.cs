@@ -41,6 +41,11 @@ namespace GALRENO.UniformAppServices.XmlRepository
 					// GetEntryAssembly can return null when there is no managed entry point, as
 					// under ASP.NET.
 					m_resourceAsm = Assembly.GetEntryAssembly();
+
+					if(m_resourceAsm == null)
+					{
+						throw new UniformException("No resource assembly is set and there is no entry assembly to search.");
+					}
 				}
 					//if the Assembly FilePath is set, we try to load it from the path
 				else if(this.ResourceAssemblyFilePath != null)
