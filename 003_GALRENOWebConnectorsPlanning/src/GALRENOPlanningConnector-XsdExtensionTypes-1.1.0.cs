@@ -531,8 +531,7 @@ namespace GALRENO.Web.Connectors.Planning
 		/// </summary>
 		public string AllocatedOfficerCode;
 		/// <summary>
-		/// The email helper's constructor reads SmtpServer from this object, so it has to be
-		/// present in the section.
+		/// Without it the email helper keeps the default SMTP server and sends no notifications.
 		/// </summary>
 		public EmailNotificationConfiguration EmailNotificationConfiguration;
     }
@@ -566,7 +565,7 @@ namespace GALRENO.Web.Connectors.Planning
             if (config == null)
                 throw new UniformAppServices.UniformException("EmailNotificationHelper could not retrieve configuration settings for this connector.");
 
-            m_notificationSettings = config.EmailNotificationConfiguration;
+            m_notificationSettings = config.EmailNotificationConfiguration != null ? config.EmailNotificationConfiguration : new EmailNotificationConfiguration();
 
             ApplicationName = "UNI-form Planning Connector";
 
