@@ -109,11 +109,12 @@ namespace GALRENO.Web.Connectors.Common
         /// <summary>
         /// Defines an event handler for the Session which is hooked up when the Http module itself is
         /// Initialise()'d to let the Uniform Common Connector clear down resources when the Session is closed.
+        /// A session that ends outside a request, with no application context, is left to the application's Session_End.
         /// </summary>
         public void OnSessionEnd(Object o, EventArgs ea)
         {
             HttpApplication app = o as HttpApplication;
-            if (app.Context != null && app.Context.Session != null)
+            if (app != null && app.Context != null && app.Context.Session != null)
             {
                 //if an authentication credentials object exists pass it off to the session state correlation object to handle.
                 AuthenticationCredentials session = app.Context.Session[AspSessionAuthenticationManager.SESSION_KEY] as AuthenticationCredentials;

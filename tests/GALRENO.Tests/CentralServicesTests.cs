@@ -90,6 +90,8 @@ namespace GALRENO.Tests
 			manager.LoginToUniform("TEST", "PLANNER", "secret", true);
 			new AspSessionAuthenticationManager().LogoutUserOnAspSessionEnd(manager.CurrentCredentials);
 			Assert.Equal(0, loginRecords("PLANNER"));
+			// A session that ends outside a request leaves the module's handler nothing to do.
+			new GALRENO.Web.Connectors.Common.CommonConnectorHttpModule().OnSessionEnd(new object(), EventArgs.Empty);
 		}
 
 		[Fact]
