@@ -63,10 +63,10 @@ namespace GALRENO.Deployment
 				System.Xml.Serialization.XmlSerializer xmlSerializer=
 					new System.Xml.Serialization.XmlSerializer(typeof(InstallationConfig));
 				// Relative path, so the file is looked up in the current working directory.
-				StreamReader streamReader = new StreamReader("InstallationConfig.xml");
-
-				InstallationConfig installConfig = 
-					(InstallationConfig)xmlSerializer.Deserialize(streamReader);
+				InstallationConfig installConfig;
+				using(StreamReader streamReader = new StreamReader("InstallationConfig.xml"))
+					installConfig = 
+						(InstallationConfig)xmlSerializer.Deserialize(streamReader);
 
 				if(installConfig != null)
 					mInstallationConfig = installConfig;
@@ -84,9 +84,14 @@ namespace GALRENO.Deployment
 
         static OracleConnection BuildConnection(string username, string password, string instance)
         {
-            // The connection is only configured here; it is not opened.
+            // The connection is only configured here; it is not opened. The builder quotes values,
+            // so a password containing ';' or '=' still yields a valid connection string.
             OracleConnection oCon = new OracleConnection();
-            oCon.ConnectionString = "user id=" + username + ";data source="+instance + ";password=" + password;
+            OracleConnectionStringBuilder connectionBuilder = new OracleConnectionStringBuilder();
+            connectionBuilder.UserID = username;
+            connectionBuilder.DataSource = instance;
+            connectionBuilder.Password = password;
+            oCon.ConnectionString = connectionBuilder.ConnectionString;
             return oCon;
         }
 	}

@@ -56,7 +56,8 @@ namespace GALRENO.Deployment
 					connectionBuilder.Password = DbConnectForm.DbPassword;
 					mDbConnection.ConnectionString = connectionBuilder.ConnectionString;
 				}
-				else
+				DbConnectForm.Dispose();
+				if(result != DialogResult.OK)
 					throw new Exception("Configuration of the UNI-from database was cancelled");
 			}
 
@@ -73,6 +74,7 @@ namespace GALRENO.Deployment
 				ProgressForm.Dispose();
 				throw new Exception("Configuration of the UNI-from database was cancelled");
 			}
+			ProgressForm.Dispose();
 		}
 		#endregion
 		#region Private methods
@@ -117,8 +119,9 @@ namespace GALRENO.Deployment
 		private void ReadInstallationConfig() {
 			XmlSerializer serial = new XmlSerializer(typeof(InstallationConfig));
 			// InstallationConfig.xml is expected beside the assembly.
-			StreamReader SerializedFileRead = new StreamReader(this.InstallationPath + "InstallationConfig.xml");
-			InstallationConfig theConfig = (InstallationConfig) serial.Deserialize(SerializedFileRead);
+			InstallationConfig theConfig;
+			using(StreamReader SerializedFileRead = new StreamReader(this.InstallationPath + "InstallationConfig.xml"))
+				theConfig = (InstallationConfig) serial.Deserialize(SerializedFileRead);
 			if(theConfig != null)
 				mInstallationConfig = theConfig;
 			else

@@ -23,6 +23,7 @@ namespace GALRENO.Deployment
 		private string mInstallationPath;
 		private System.Windows.Forms.Button CancelButton;
 		private Thread workerThread;
+		private System.Collections.Queue mWorkerEvents = new System.Collections.Queue();
 
 		/// <summary>
 		/// Required designer variable.
@@ -50,14 +51,18 @@ namespace GALRENO.Deployment
 				File.Delete(logfilePath);
 
 			logWriter = File.CreateText(logfilePath);
-			// Only failures while starting the work are caught here; failures inside the worker
-			// arrive through ScriptError.
+			// The handle exists before the worker starts, so its events can be passed to this thread.
+			this.CreateHandle();
+			// Only failures while starting the work are caught here, logged and passed on to the
+			// caller; failures inside the worker arrive through ScriptError.
 			try {
 				this.PerformInstallation();
 			}
-			catch(Exception) {
+			catch(Exception ex) {
+				LogMessageHandler(ex.Message, LogLevel.ERROR);
 				this.DialogResult = DialogResult.Abort;
 				this.Close();
+				throw;
 			}
 		}
 
@@ -77,21 +82,28 @@ namespace GALRENO.Deployment
 		#region Progress and logging event handlers.
 		/// <summary>
 		/// Each ProgressMessage advances one step: one for the version check and two per successful
-		/// script. With 3 actions that is up to 7 steps against a maximum of 3, and PerformStep
-		/// stops at the maximum.
+		/// script, which is the maximum. The worker raises its events on its own thread, so each
+		/// handler passes itself to the form's thread.
 		/// </summary>
 		private void dispMessage(string message) {
+			if(InvokeRequired) { PassToFormThread(new dbWork.EventMessage(dispMessage), message); return; }
 			groupBox2.Text = message;
 			progressBar1.PerformStep();
 			this.Refresh();
 		}
 
 		private void WorkComplete(string message) {
+			if(InvokeRequired) { PassToFormThread(new dbWork.EventMessage(WorkComplete), message); return; }
 			groupBox2.Text = message;
 			// The log is written first: setting DialogResult closes the dialog, and closing closes
 			// the log.
-			logWriter.WriteLine("Installation of database components complete");
-			logWriter.Flush();
+			try {
+				logWriter.WriteLine("Installation of database components complete");
+				logWriter.Flush();
+			}
+			catch(ObjectDisposedException) {
+				// A script error has already ended the run and closed the log.
+			}
 			// An Abort set earlier by a script error is kept, so a run with a failed script ends
 			// as Abort, not OK.
 			if(DialogResult != DialogResult.Abort)
@@ -100,6 +112,7 @@ namespace GALRENO.Deployment
 		}
 
 		private void LogMessageHandler(String message, LogLevel level) {
+			if(InvokeRequired) { PassToFormThread(new dbWork.LogMessage(LogMessageHandler), message, level); return; }
 			try {
 				logWriter.WriteLine(DecodeLogLevel(level) + message);
 				logWriter.Flush();
@@ -110,6 +123,7 @@ namespace GALRENO.Deployment
 		}
 
 		private void ScriptErrorHandler(String message) {
+			if(InvokeRequired) { PassToFormThread(new dbWork.EventMessage(ScriptErrorHandler), message); return; }
 			// Abort is set first so the result survives even if closing throws below.
 			this.DialogResult = DialogResult.Abort;
 			// Close the application cleanly.
@@ -128,6 +142,25 @@ namespace GALRENO.Deployment
 		#endregion
 		#region Private helpers
 		/// <summary>
+		/// Queues a worker event for the form's thread, which takes the queue in order, so the
+		/// handlers run one at a time in the order the worker raised them. Once the form is gone
+		/// the event is dropped.
+		/// </summary>
+		private void PassToFormThread(Delegate handler, params object[] args) {
+			lock(mWorkerEvents)
+				mWorkerEvents.Enqueue(new object[] {handler, args});
+			if(IsHandleCreated)
+				BeginInvoke(new MethodInvoker(RunWorkerEvent));
+		}
+
+		private void RunWorkerEvent() {
+			object[] workerEvent;
+			lock(mWorkerEvents)
+				workerEvent = (object[])mWorkerEvents.Dequeue();
+			((Delegate)workerEvent[0]).DynamicInvoke((object[])workerEvent[1]);
+		}
+
+		/// <summary>
 		/// The prefix keeps the level visible in the log file; unknown levels get none.
 		/// </summary>
 		private string DecodeLogLevel(LogLevel level) {			
@@ -145,7 +178,7 @@ namespace GALRENO.Deployment
 		#endregion
 		#region Installation initiation
 		public void PerformInstallation() {
-			progressBar1.Maximum = mInstallConfig.Actions.Length;
+			progressBar1.Maximum = 1 + 2 * mInstallConfig.Actions.Length;
 			progressBar1.Value = 0;
 			progressBar1.Step = 1;
 			worker = new dbWork(mDbConnection,mInstallConfig,mInstallationPath);
@@ -221,6 +254,8 @@ namespace GALRENO.Deployment
 		#region Event Handling
 		private void CancelButton_Click(object sender, System.EventArgs e) {
 			workerThread.Suspend();
+			// The suspended worker no longer keeps the process alive.
+			workerThread.IsBackground = true;
 			this.DialogResult = DialogResult.Cancel;
 			this.Close();
 		}

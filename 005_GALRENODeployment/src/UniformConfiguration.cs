@@ -34,17 +34,21 @@ namespace GALRENO.Deployment
 				// and scripts.
 				if(licenceTypeQuery.Connection.State == ConnectionState.Closed)
 					licenceTypeQuery.Connection.Open();
-				OracleDataReader reader = licenceTypeQuery.ExecuteReader();
-				// Read's result is unchecked, so a module with no licence row makes the next call
-				// throw, which is reported as a failure to determine the mode.
-				reader.Read();
-				// Tabbed mode is indicated in the mlevel column as the character "1"
-				if(	reader.GetOracleString(0).ToString() == "1")
-					return true;
-				return false;
+				using(OracleDataReader reader = licenceTypeQuery.ExecuteReader()) {
+					// Read's result is unchecked, so a module with no licence row makes the next call
+					// throw, which is reported as a failure to determine the mode.
+					reader.Read();
+					// Tabbed mode is indicated in the mlevel column as the character "1"
+					if(	reader.GetOracleString(0).ToString() == "1")
+						return true;
+					return false;
+				}
 			}
 			catch(Exception e) {
 				throw new Exception("There was an error determining module mode for: " + moduleCode,e);
+			}
+			finally {
+				licenceTypeQuery.Dispose();
 			}
 		}
 
@@ -60,13 +64,17 @@ namespace GALRENO.Deployment
 			try {
 				if(versionQuery.Connection.State == ConnectionState.Closed)
 					versionQuery.Connection.Open();
-				OracleDataReader versionReader = versionQuery.ExecuteReader();
-				versionReader.Read();
-				// Returned untrimmed; it must match a configured VersionIdString exactly.
-				return versionReader.GetOracleString(0).ToString();
+				using(OracleDataReader versionReader = versionQuery.ExecuteReader()) {
+					versionReader.Read();
+					// Returned untrimmed; it must match a configured VersionIdString exactly.
+					return versionReader.GetOracleString(0).ToString();
+				}
 			}
 			catch(Exception e) {
 				throw new Exception("There was an error determining Uni-form version: " + e.Message,e);
+			}
+			finally {
+				versionQuery.Dispose();
 			}
 		}
 	}

@@ -6,6 +6,7 @@ namespace GALRENO.Deployment {
 	using System.Xml.Serialization;
 	using System.Data;
 	using System.Data.OracleClient;
+	using System.Text.RegularExpressions;
 
 	/// <summary>
 	/// Provides all the control of database installation activities.
@@ -156,17 +157,14 @@ namespace GALRENO.Deployment {
 					// ReadLine strips the line ending, so "\n" is added back to keep the lines
 					// apart in the command text.
 					currentLine = sr.ReadLine() + "\n";
-					// Any line containing "rem" anywhere is dropped whole, including inside a
-					// word. The match is case-sensitive.
-					if(currentLine.IndexOf("rem") == -1) {
-						// A plain SQL statement is sent without its terminators, but PL/SQL
-						// package text keeps them because it needs its inner semicolons.
+					// A "rem" (or "remark") comment line is dropped whole. The match is
+					// case-sensitive.
+					if(!Regex.IsMatch(currentLine, @"^\s*rem(ark)?\s")) {
+						// A plain SQL statement is sent without its terminating semicolon, but
+						// PL/SQL package text keeps it because it needs its inner semicolons.
 						if(action.ScriptType != ActionType.PackageCreation)
-							currentLine = currentLine.Replace(";","");
-						if(action.ScriptType != ActionType.PackageCreation)
-							currentLine = currentLine.Replace("/","");
-						// Only package scripts can still hold a lone "/" line; for other scripts
-						// the slash is already gone.
+							currentLine = Regex.Replace(currentLine, @";\s*$", "\n");
+						// A lone "/" line, the SQL*Plus run command, is dropped.
 						if(currentLine != "/\n")
 							Buffer = Buffer + currentLine;
 					}
@@ -195,8 +193,8 @@ namespace GALRENO.Deployment {
 			try {
 				// The whole buffer is one command, so each script must hold a single statement or
 				// a single PL/SQL unit.
-				OracleCommand theCommand = new OracleCommand(theSource,mDbConnection);
-				theCommand.ExecuteNonQuery();
+				using(OracleCommand theCommand = new OracleCommand(theSource,mDbConnection))
+					theCommand.ExecuteNonQuery();
 				ProgressMessage(action.ScriptName + " completed");
 				LogMessageEvent("Completed " + action.ScriptName,LogLevel.INFO);
 			}

@@ -82,11 +82,11 @@ namespace GALRENO.Tests
 		}
 
 		[Fact]
-		public void ViewScriptsLoseRemLinesSemicolonsAndSlashes()
+		public void ViewScriptsLoseRemLinesAndTheirTerminator()
 		{
 			Assert.Null(run(config("7.2.0.0", action("V_ANY.sql", ActionType.ViewCreation, ModuleMode.Any))));
-			// "8/2" has lost its slash.
-			Assert.Equal("82", query("select x from v_any;"));
+			// The slash of "8/2", the ";" in a string and the line naming "premises" stay.
+			Assert.Equal("4|a;b", query("select x, premises from v_any;"));
 		}
 
 		[Fact]
@@ -114,6 +114,36 @@ namespace GALRENO.Tests
 		{
 			string strError = run(config("7.2.0.0", action("V_MODAL.sql", ActionType.ViewCreation, ModuleMode.Modal, "ZZ")));
 			Assert.Equal("There was an error determining module mode for: ZZ", strError);
+		}
+
+		[Fact]
+		public void ProgressDialogHandlesTheWorkerEventsOnItsOwnThread()
+		{
+			ScratchDatabase.Create(DB);
+			string strDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "/";
+			// The slow script leaves the dialog time to show before the worker's later events.
+			InstallationConfig c = config("7.2.0.0", action("T_SLOW.sql", ActionType.ViewCreation, ModuleMode.Any), action("V_ANY.sql", ActionType.ViewCreation, ModuleMode.Any));
+			System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				using (InstallProgress progress = new InstallProgress(new System.Data.OracleClient.OracleConnection("data source=" + DB), c, strDir, Path.GetTempFileName()))
+					Assert.Equal(System.Windows.Forms.DialogResult.OK, progress.ShowDialog());
+			}
+			finally
+			{
+				System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
+			}
+			Assert.Equal("4|a;b", query("select x, premises from v_any;"));
+		}
+
+		[Fact]
+		public void ProgressDialogThatCannotStartLogsAndPassesOnTheCause()
+		{
+			string strLog = Path.GetTempFileName();
+			InstallationConfig c = config("7.2.0.0");
+			c.Actions = null;
+			Assert.Throws<NullReferenceException>(() => new InstallProgress(new System.Data.OracleClient.OracleConnection("data source=" + DB), c, "", strLog));
+			Assert.StartsWith("ERROR: ", File.ReadAllText(strLog));
 		}
 
 		private static string runConsole(string strDir, params string[] args)

@@ -1,2 +1,3 @@
 rem a view for any module mode;
-create view v_any as select 8/2 as x;
+create view v_any as
+select 8/2 as x, 'a;b' as premises;
