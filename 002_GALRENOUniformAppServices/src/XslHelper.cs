@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Reflection;
 using System.Security.Policy;
 using System.Xml;
 using System.Xml.XPath;
