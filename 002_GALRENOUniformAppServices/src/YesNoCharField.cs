@@ -57,10 +57,10 @@ namespace GALRENO.UniformAppServices
 		/// </summary>
 		public static YesNoCharField Parse(string value)
 		{
-			YesNoFieldValue YesNoFieldValue = 
+			YesNoFieldValue yesNoFieldValue = 
 				stringToYesNoFieldValue(value);
 
-			return new YesNoCharField(YesNoFieldValue);
+			return new YesNoCharField(yesNoFieldValue);
 		}
 
 		
@@ -90,7 +90,7 @@ namespace GALRENO.UniformAppServices
 
 		private static YesNoFieldValue stringToYesNoFieldValue(string value)
 		{
-			YesNoFieldValue YesNoFieldValue;
+			YesNoFieldValue yesNoFieldValue;
 
 			if (value != null)
 			{
@@ -101,26 +101,26 @@ namespace GALRENO.UniformAppServices
 			{
 				case "" :
 				case null :
-					YesNoFieldValue = YesNoFieldValue.Null;
+					yesNoFieldValue = YesNoFieldValue.Null;
 					break;
 
 				case "T" :
 				case "Y" :
 				case "YES" :
-					YesNoFieldValue = YesNoFieldValue.Yes;
+					yesNoFieldValue = YesNoFieldValue.Yes;
 					break;
 
 				case "F" :
 				case "N" :
 				case "NO" :
-					YesNoFieldValue = YesNoFieldValue.No;
+					yesNoFieldValue = YesNoFieldValue.No;
 					break;
 
 				default :
 					throw new ArgumentOutOfRangeException("value", value, "YesNoCharField can only be set from string values of 'Y', 'N' or null.");
 			}
 
-			return YesNoFieldValue;
+			return yesNoFieldValue;
 		}
 	}
 }
