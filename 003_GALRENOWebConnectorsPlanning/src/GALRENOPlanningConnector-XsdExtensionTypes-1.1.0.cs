@@ -11,7 +11,7 @@ namespace GALRENO.Web.Connectors.Planning
     #region XSD Extension Types
 
 	//GALRENO.Web.Connectors.Planning.FloorspaceDetailsType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class FloorspaceDetailsType {
 		
 		/// <summary>
@@ -36,7 +36,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.ResidentialDetailsType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class ResidentialDetailsType {
 		
 		/// <summary>
@@ -101,7 +101,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.SubmittedAppResidentialDetailsType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class SubmittedAppResidentialDetailsType {
 		
 		/// <summary>
@@ -152,7 +152,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.ClassifiedRoadsType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class ClassifiedRoadsType {
 		
 		public GALRENO.Web.Connectors.Common.UniformXsdTypes.YesNoField IsOnClassifiedRoad;
@@ -164,7 +164,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.ParkingProvisionType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class ParkingProvisionType {
 		
 		public decimal ProposedCarParkingSpaces;
@@ -190,7 +190,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.AdministrationDetailsType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class AdministrationDetailsType {
 		
 		public string ApplicationStatus;
@@ -315,7 +315,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.ApplicationFeeType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class ApplicationFeeType {
 		
 		public decimal FeeAmount;
@@ -328,7 +328,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.SubmittedApplicationFeeType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class SubmittedApplicationFeeType {
 		
 		public decimal FeeAmount;
@@ -345,7 +345,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.AgentType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class AgentType {
 		
 		public string AgentName;
@@ -357,7 +357,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.ApplicantType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class ApplicantType {
 		
 		public string ApplicantName;
@@ -369,7 +369,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.TypeOfApplicationType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class TypeOfApplicationType {
 		
 		public string ApplicationType;
@@ -391,7 +391,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.SubmittedTypeOfApplicationType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class SubmittedTypeOfApplicationType {
 		
 		public string ApplicationType;
@@ -409,7 +409,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.SiteLocationType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class SiteLocationType {
 		
 		/// <summary>
@@ -447,7 +447,7 @@ namespace GALRENO.Web.Connectors.Planning
 	
 	
 	//GALRENO.Web.Connectors.Planning.SubmittedAppSiteLocationType
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES)]
 	public class SubmittedAppSiteLocationType {
 		
 		public string UPRN;
@@ -512,14 +512,10 @@ namespace GALRENO.Web.Connectors.Planning
         /// <returns>The configured synthetic configuration object</returns>
         public object Create(object parent, object configContext, System.Xml.XmlNode section)
         {
-            PlanningConnectorConfiguration config = new PlanningConnectorConfiguration();
-            Type cfgType = typeof(PlanningConnectorConfiguration);
-            XmlSerializer serializer = new XmlSerializer(cfgType);
+            XmlSerializer serializer = new XmlSerializer(typeof(PlanningConnectorConfiguration));
             // parent is ignored, so nothing is merged from an inherited section; the whole object
             // comes from this node alone.
-            config = (PlanningConnectorConfiguration)serializer.Deserialize(new XmlNodeReader(section));
-            
-            return config;
+            return serializer.Deserialize(new XmlNodeReader(section));
         }
     }
 
@@ -669,10 +665,6 @@ namespace GALRENO.Web.Connectors.Planning
 		public const string XMLNS_SERVICE = @"http://www.galreno.example/webservices/connectors/planning/service";
 		public const string XMLNS_INTERFACE = @"http://www.galreno.example/webservices/connectors/planning/interface";
 		public const string XMLNS_ITF_MESSAGETYPES = @"http://www.galreno.example/webservices/connectors/planning/messagetypes";
-		/// <summary>
-		/// The XmlType attributes above repeat this URI as a literal rather than using the
-		/// constant, so both must be changed together.
-		/// </summary>
 		public const string XMLNS_DCTYPES = @"http://www.galreno.example/schema/uniform/72b/planning/dc/dctypes";
 		/// <summary>
 		/// Each method name is appended to form its SOAPAction, e.g. this prefix followed by

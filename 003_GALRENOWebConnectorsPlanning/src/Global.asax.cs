@@ -51,7 +51,7 @@ namespace GALRENO.Web.Connectors.Planning
 		{
 			// The as-cast gives null when the key is missing or holds another type, and in that
 			// case no logout is attempted.
-			AuthenticationCredentials credentials = Session["UFWEB_UserCredentials"] as AuthenticationCredentials;
+			AuthenticationCredentials credentials = Session[AspSessionAuthenticationManager.SESSION_KEY] as AuthenticationCredentials;
 			if (credentials != null)
 			{
 				// Log the authenticated user out

@@ -51,9 +51,8 @@ namespace GALRENO.Web.Connectors.Planning
 
 				DcApplication theDcApp;
 
-                // m_sessionAuthManager must be a UniformAuthenticationManager or the cast throws.
                 // The using block disposes the manager before the result is wrapped.
-                using (DcManager theDCManager = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials))
+                using (DcManager theDCManager = new DcManager(m_sessionAuthManager.CurrentCredentials))
                 {
                     theDCManager.ScreenName = m_scCONNECTOR_SCREENNAME;
                     theDcApp = theDCManager.GetDcApplicationByReferenceValue(strRefVal);
@@ -88,7 +87,7 @@ namespace GALRENO.Web.Connectors.Planning
 
 				DcApplication[] arrDcApps;
 
-                using (DcManager theDCManager = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials))
+                using (DcManager theDCManager = new DcManager(m_sessionAuthManager.CurrentCredentials))
                 {
                     theDCManager.ScreenName = m_scCONNECTOR_SCREENNAME;
                     arrDcApps = theDCManager.GetDcApplicationsByAlternativeReference(strAltRef);
@@ -100,8 +99,7 @@ namespace GALRENO.Web.Connectors.Planning
 				for (int i = 0; i < arrDcApps.Length; ++i)
 				{
 					// A null entry becomes a null element in the result.
-					DcApplicationType temp = makeXmlWrapperFromDcApp(arrDcApps[i]);
-					arrXmlWrappers[i] = temp;
+					arrXmlWrappers[i] = makeXmlWrapperFromDcApp(arrDcApps[i]);
 				}
 
 				return arrXmlWrappers;
@@ -128,7 +126,7 @@ namespace GALRENO.Web.Connectors.Planning
 
 				DcApplication theDcApp;
 
-                using (DcManager theDCManager = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials))
+                using (DcManager theDCManager = new DcManager(m_sessionAuthManager.CurrentCredentials))
                 {
                     theDCManager.ScreenName = m_scCONNECTOR_SCREENNAME;
                     theDcApp = theDCManager.GetDcApplicationByTechnicalKey(strKeyVal);
@@ -158,7 +156,7 @@ namespace GALRENO.Web.Connectors.Planning
 
 				CnCodeNameValuePair result;
 
-                using (DcManager theDCManager = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials))
+                using (DcManager theDCManager = new DcManager(m_sessionAuthManager.CurrentCredentials))
                 {
                     theDCManager.ScreenName = m_scCONNECTOR_SCREENNAME;
                     result = theDCManager.GetDcApplicationStatusByTechnicalKey(strKeyVal);
@@ -196,7 +194,7 @@ namespace GALRENO.Web.Connectors.Planning
 					
 				AmountsReceived thePayment = dcSubmittedApp.ApplicationFee.PaymentDetails.MakePaymentDomainObject();
 
-                using (DcManager theDCManager = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials))
+                using (DcManager theDCManager = new DcManager(m_sessionAuthManager.CurrentCredentials))
                 {
                     theDCManager.ScreenName = m_scCONNECTOR_SCREENNAME;
                     // The identifiers below are read from theNewDcApp after this call, so any
