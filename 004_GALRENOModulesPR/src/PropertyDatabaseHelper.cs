@@ -129,8 +129,7 @@ namespace GALRENO.Modules.PR
 
 			SelectStatement select = new SelectStatement( strSql );
 			// This reads a single object; ValidateUprn treats null as "no BLPU for this UPRN".
-			Blpu retVal = (Blpu) m_session.RetrieveObject( select, typeof( Blpu ) );
-			return retVal;
+			return (Blpu) m_session.RetrieveObject( select, typeof( Blpu ) );
 		}
 
 
@@ -181,8 +180,7 @@ namespace GALRENO.Modules.PR
 				+ " WHERE KEYVAL='"
 				+ SqlFormatter.EscapeApostrophes( strLpiKeyVal ) + "'";
 
-			Lpi retVal = (Lpi) m_session.RetrieveObject( strSql, typeof( Lpi ) );
-			return retVal;
+			return (Lpi) m_session.RetrieveObject( strSql, typeof( Lpi ) );
 		}
 
 
@@ -320,8 +318,7 @@ namespace GALRENO.Modules.PR
 				+ "'";
 
 			Type classType = typeof( BlpuAdditionalInfo );
-			BlpuAdditionalInfo info = (BlpuAdditionalInfo) m_session.RetrieveObject( strSql, classType );
-			return info;
+			return (BlpuAdditionalInfo) m_session.RetrieveObject( strSql, classType );
 
 		}
 
@@ -341,8 +338,7 @@ namespace GALRENO.Modules.PR
 				+ "="
 				+ substreetID.Value;
 
-			PrSubstreet substreet = (PrSubstreet) m_session.RetrieveObject( strSql, typeof( PrSubstreet ) );
-			return substreet;
+			return (PrSubstreet) m_session.RetrieveObject( strSql, typeof( PrSubstreet ) );
 		}
 
 
@@ -360,8 +356,7 @@ namespace GALRENO.Modules.PR
 				"='" +
 				SqlFormatter.EscapeApostrophes( strStreetKeyVal ) + "'";
 			// Returns null when no row has this key.
-			PrStreet street = (PrStreet) m_session.RetrieveObject( strSql, typeof( PrStreet ) );
-			return street;
+			return (PrStreet) m_session.RetrieveObject( strSql, typeof( PrStreet ) );
 		}
 
 
@@ -378,8 +373,7 @@ namespace GALRENO.Modules.PR
 				"KEYVAL" +
 				"='" +
 				SqlFormatter.EscapeApostrophes( strStreetDescKeyVal ) + "'";
-			PrStreetDescription streetDesc = (PrStreetDescription) m_session.RetrieveObject( strSql, typeof( PrStreetDescription ) );
-			return streetDesc;
+			return (PrStreetDescription) m_session.RetrieveObject( strSql, typeof( PrStreetDescription ) );
 		}
 
 
@@ -393,10 +387,9 @@ namespace GALRENO.Modules.PR
 			// Only the WHERE clause is written by hand; the builder supplies the rest of the
 			// statement for PrEsuStreetLink.
 			String strWhere = "ST_KEYVAL='" + SqlFormatter.EscapeApostrophes( strStreetKeyValue ) + "'";
-			Type CLASSTYPE = typeof( PrEsuStreetLink );
-			SelectStatement select = SelectStatementBuilder.BuildStatementWithWhereSql( CLASSTYPE, strWhere );
-			PrEsuStreetLink[] esuStreets = (PrEsuStreetLink[]) m_session.RetrieveObjectList( select, CLASSTYPE ).ToArray( CLASSTYPE );
-			return esuStreets;
+			Type classType = typeof( PrEsuStreetLink );
+			SelectStatement select = SelectStatementBuilder.BuildStatementWithWhereSql( classType, strWhere );
+			return (PrEsuStreetLink[]) m_session.RetrieveObjectList( select, classType ).ToArray( classType );
 		}
 
 
@@ -408,13 +401,12 @@ namespace GALRENO.Modules.PR
 		public PrSubstreetBlpu[] GetSubstreetBlpus( Decimal substreetID )
 		{
 			String strWhere = "SUBSTID=" + substreetID.ToString();
-			Type CLASSTYPE = typeof( PrSubstreetBlpu );	
-			SelectStatement select = SelectStatementBuilder.BuildStatementWithWhereSql( CLASSTYPE, strWhere );
+			Type classType = typeof( PrSubstreetBlpu );	
+			SelectStatement select = SelectStatementBuilder.BuildStatementWithWhereSql( classType, strWhere );
 			// DISTINCT drops identical rows, so a link recorded twice with the same values comes
 			// back once.
 			select.UseSelectDistinct = true;
-			PrSubstreetBlpu[] substreetBlpus = (PrSubstreetBlpu[]) m_session.RetrieveObjectList( select, CLASSTYPE ).ToArray( CLASSTYPE );
-			return substreetBlpus;
+			return (PrSubstreetBlpu[]) m_session.RetrieveObjectList( select, classType ).ToArray( classType );
 		}
 	}
 }

@@ -24,13 +24,8 @@ namespace GALRENO.Modules.PR
 		/// </summary>
 		public object Create( object parent, object configContext, XmlNode section )
 		{
-			PropertyDatabaseLinkValidationRules newObject = new PropertyDatabaseLinkValidationRules();
-
-			Type objType = typeof( PropertyDatabaseLinkValidationRules );
-			XmlSerializer serializer = new XmlSerializer( objType );
-			newObject = (PropertyDatabaseLinkValidationRules) serializer.Deserialize( new XmlNodeReader( section ) );
-
-			return newObject;
+			XmlSerializer serializer = new XmlSerializer( typeof( PropertyDatabaseLinkValidationRules ) );
+			return serializer.Deserialize( new XmlNodeReader( section ) );
 		}
 		#endregion
 	}
