@@ -64,13 +64,13 @@ namespace GALRENO.Deployment
 			// InstallProgress starts the worker thread in its constructor, so work begins before
 			// the dialog is shown.
 			InstallProgress ProgressForm = new InstallProgress(mDbConnection,mInstallationConfig,this.InstallationPath,CreateLogFilePath());
-			DialogResult __progressResult = ProgressForm.ShowDialog();
+			DialogResult progressResult = ProgressForm.ShowDialog();
 			// Abort and Cancel become exceptions for the host installer; OK returns normally.
-			if(__progressResult == DialogResult.Abort) {
+			if(progressResult == DialogResult.Abort) {
 				ProgressForm.Dispose();
 				throw new Exception("There was an error configuring the UNI-from database - Please check the installation log for more details");
 			}
-			if(__progressResult == DialogResult.Cancel) {
+			if(progressResult == DialogResult.Cancel) {
 				ProgressForm.Dispose();
 				throw new Exception("Configuration of the UNI-from database was cancelled");
 			}
@@ -98,8 +98,7 @@ namespace GALRENO.Deployment
 				Assembly exeAssembly = Assembly.GetExecutingAssembly();
 				// The result ends with a separator only if the file is named exactly
 				// connectordeployment.dll; the Replace is case-sensitive.
-				string tmplocation = exeAssembly.Location.Replace("connectordeployment.dll","");
-				return tmplocation;
+				return exeAssembly.Location.Replace("connectordeployment.dll","");
 			}
 		}
 

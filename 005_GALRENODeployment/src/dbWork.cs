@@ -85,8 +85,8 @@ namespace GALRENO.Deployment {
 			try {
 				// The version check comes first; an unsupported version runs no scripts and raises
 				// ScriptError instead of WorkComplete.
-				UniformConfiguration __uniConfig = new UniformConfiguration(this.mDbConnection);
-				string univer = __uniConfig.UniformVersion();
+				UniformConfiguration uniConfig = new UniformConfiguration(this.mDbConnection);
+				string univer = uniConfig.UniformVersion();
 				LogMessageEvent("Uniform version reported: " + univer,LogLevel.INFO);
 				if(SupportUniformVersionFound(univer)) {
 					foreach(DatabaseAction action in mInstallConfig.Actions) {
@@ -97,10 +97,10 @@ namespace GALRENO.Deployment {
     						// Tabbed mode selects NonModal actions, and any other mode selects
     						// Modal ones; the two tests exclude each other, so an action runs at
     						// most once.
-    						bool modalityflag = __uniConfig.ModuleIsInTabbedMode(action.ModuleCode);
-							if(modalityflag == true & action.ModuleModeRequired == ModuleMode.NonModal)
+    						bool tabbedMode = uniConfig.ModuleIsInTabbedMode(action.ModuleCode);
+							if(tabbedMode == true & action.ModuleModeRequired == ModuleMode.NonModal)
 								ExecuteSql(action);
-							if(modalityflag == false & action.ModuleModeRequired == ModuleMode.Modal)
+							if(tabbedMode == false & action.ModuleModeRequired == ModuleMode.Modal)
 								ExecuteSql(action);
 						}
 					}
@@ -153,10 +153,9 @@ namespace GALRENO.Deployment {
 				StreamReader sr = new StreamReader(stmSource);
 				string Buffer = "";
 				while(sr.Peek() >= 0) {
-					string currentLine = "";
 					// ReadLine strips the line ending, so "\n" is added back to keep the lines
 					// apart in the command text.
-					currentLine = sr.ReadLine() + "\n";
+					string currentLine = sr.ReadLine() + "\n";
 					// A "rem" (or "remark") comment line is dropped whole. The match is
 					// case-sensitive.
 					if(!Regex.IsMatch(currentLine, @"^\s*rem(ark)?\s")) {
