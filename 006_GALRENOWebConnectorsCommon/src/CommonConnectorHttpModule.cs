@@ -117,13 +117,13 @@ namespace GALRENO.Web.Connectors.Common
             if (app != null && app.Context != null && app.Context.Session != null)
             {
                 //if an authentication credentials object exists pass it off to the session state correlation object to handle.
-                AuthenticationCredentials session = app.Context.Session[AspSessionAuthenticationManager.SESSION_KEY] as AuthenticationCredentials;
+                AuthenticationCredentials credentials = app.Context.Session[AspSessionAuthenticationManager.SESSION_KEY] as AuthenticationCredentials;
                 // Only an AuthenticationCredentials object stored under the manager's key triggers
                 // logout; a missing value or one of another type is ignored.
-                if (session != null)
+                if (credentials != null)
                 {
                     AspSessionAuthenticationManager authMan = new AspSessionAuthenticationManager();
-                    authMan.LogoutUserOnAspSessionEnd(session);
+                    authMan.LogoutUserOnAspSessionEnd(credentials);
                 }
             }
         }

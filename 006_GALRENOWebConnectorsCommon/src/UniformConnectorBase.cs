@@ -65,8 +65,7 @@ namespace GALRENO.Web.Connectors.Common
 			ProcessScopedLog.Info( "Request made to WebMethod GetUniformDatabaseAliases()" );
 			try
 			{
-				UniformDatabaseAliasWithoutConnectionInfo[] arrAliases = DatabaseAliasHelper.GetAvailableAliasesWithoutConnInfo();
-				return arrAliases;
+				return DatabaseAliasHelper.GetAvailableAliasesWithoutConnInfo();
 			}
 			catch( Exception x )
 			{
@@ -146,9 +145,7 @@ namespace GALRENO.Web.Connectors.Common
 				if ( cnCodeList == null )
 					throw new RecordDoesNotExistException( "There is no CnCodeList matching the ListName \"" + ListName + "\"." );
 
-				CnCodeListType exposedCnCodeList = CnCodeListType.InstantiateFromDomainObject( cnCodeList );
-
-				return exposedCnCodeList;
+				return CnCodeListType.InstantiateFromDomainObject( cnCodeList );
 			}
 			catch( Exception x )
 			{

@@ -37,7 +37,7 @@ namespace GALRENO.Web.Connectors.Common
 		/// </summary>
 		private void loadSpecification()
 		{
-			object obj = Application.Contents["ConnectorConfig"];
+			object obj = Application.Contents[HttpApplicationConfigurationStore.DEFAULT_CONFIG_KEY];
 			if ( obj == null )
 				throw new ConnectorException( "No connector configuration object exists for this service.  In order to use the custom help generator, an object inheriting from UniformConnectorSettings must be stored in Application scope." );
 			UniformConnectorConfiguration connectorConfig = obj as UniformConnectorConfiguration;

@@ -35,15 +35,14 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
 		/// Returns an array of the same length and order as the input. An empty input gives an
 		/// empty array; a null input or a null element throws.
 		/// </summary>
-		public static CnCodeType[] InstantiateArrayFromDomainObjects(GALRENO.CentralServices.CN.CnCode[] custTypeCodes)
+		public static CnCodeType[] InstantiateArrayFromDomainObjects(GALRENO.CentralServices.CN.CnCode[] cnCodes)
 		{
-			CnCodeType [] cnCodeArray = new CnCodeType[custTypeCodes.Length];
+			CnCodeType [] cnCodeArray = new CnCodeType[cnCodes.Length];
 			
 			// Loop through all the CnCodes
-			for(int i=0; i<custTypeCodes.Length; i++)
+			for(int i=0; i<cnCodes.Length; i++)
 			{
-				CnCodeType cnCode = InstantiateFromDomainObject( custTypeCodes[i] );
-				cnCodeArray[i] = cnCode;
+				cnCodeArray[i] = InstantiateFromDomainObject( cnCodes[i] );
 			}
 			
 			return cnCodeArray;

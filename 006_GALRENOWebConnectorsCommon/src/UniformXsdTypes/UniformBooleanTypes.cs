@@ -72,10 +72,10 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
     
 	public sealed class TrueFalseFieldConverter
 	{
-        public static TrueFalseField FromTrueFalseCharField(TrueFalseCharField TrueFalseCharField)
+        public static TrueFalseField FromTrueFalseCharField(TrueFalseCharField trueFalseCharField)
 		{
 			TrueFalseField retVal = TrueFalseField.Null;
-			switch(TrueFalseCharField.Value)
+			switch(trueFalseCharField.Value)
 			{
                 case TrueFalseFieldValue.False:
 					retVal = TrueFalseField.False;
@@ -91,10 +91,10 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
 			return retVal;
 		}
 
-        public static TrueFalseCharField ToTrueFalseCharField(TrueFalseField TrueFalseField)
+        public static TrueFalseCharField ToTrueFalseCharField(TrueFalseField trueFalseField)
 		{
 			TrueFalseCharField retVal = TrueFalseFieldValue.Null;
-			switch(TrueFalseField)
+			switch(trueFalseField)
 			{
                 case TrueFalseField.False:
 					retVal.Value = TrueFalseFieldValue.False;
