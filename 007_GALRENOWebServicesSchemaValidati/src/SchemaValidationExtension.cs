@@ -29,10 +29,7 @@ namespace GALRENO.Web.Services.SchemaValidation
 
         public override object GetInitializer(LogicalMethodInfo methodInfo, SoapExtensionAttribute attribute)
         {
-            ValidationExtensionSettings valExtensionSettings  = getInitializerHelper(
-                methodInfo.DeclaringType,methodInfo,attribute);
-
-            return(valExtensionSettings);
+            return(getInitializerHelper(methodInfo.DeclaringType,methodInfo,attribute));
         }
         public override void Initialize(object initializer)
         {
@@ -96,12 +93,12 @@ namespace GALRENO.Web.Services.SchemaValidation
             {
                 try
                 {
-                    XmlTextReader requestStream = new XmlTextReader(message.Stream);
+                    XmlTextReader requestReader = new XmlTextReader(message.Stream);
                     // With DTDs prohibited and no resolver, the request cannot make the reader
                     // expand entities or fetch external resources.
-                    requestStream.DtdProcessing = DtdProcessing.Prohibit;
-                    requestStream.XmlResolver = null;
-                    XmlValidatingReader validatingReader = new XmlValidatingReader(requestStream);
+                    requestReader.DtdProcessing = DtdProcessing.Prohibit;
+                    requestReader.XmlResolver = null;
+                    XmlValidatingReader validatingReader = new XmlValidatingReader(requestReader);
                     // A resolver that resolves nothing: under Mono a null one also turns off the
                     // schema collection.
                     validatingReader.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver(System.Xml.Resolvers.XmlKnownDtds.None);
