@@ -73,7 +73,7 @@ namespace GALRENO.Modules.DC
 		{
 			validateSite(app);
 
-			long lNextNumber = nextKey("DCAPPL");
+			long lNextNumber = nextKey(APPLICATION_TABLE);
 			app.ApplicationKeyValue = "DCAPP" + lNextNumber.ToString("0000000");
 			app.ReferenceValue = DateTime.Today.ToString("yy") + "/" + lNextNumber.ToString("00000") +
 				(StringUtils.StringIsNullOrEmpty(app.ApplicationType) ? "" : "/" + app.ApplicationType);
