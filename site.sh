@@ -25,7 +25,7 @@ start)
 	# The stand-in Uni-form database, prepared for the connector by the deployment tool's console.
 	if [ ! -f "$SITE/App_Data/uniform.db" ]; then
 		sqlite3 "$SITE/App_Data/uniform.db" < "$ROOT/stubs/uniform.sql"
-		(cd "$ROOT/001_GALRENODeployment/bin/Debug/net48" && xvfb-run -a mono ConnectorDatabaseConfigurationConsole.exe uniform uniform "$SITE/App_Data/uniform.db")
+		(cd "$ROOT/GALRENO.Deployment.Console/bin/Debug/net48" && xvfb-run -a mono ConnectorDatabaseConfigurationConsole.exe uniform uniform "$SITE/App_Data/uniform.db")
 	fi
 	cd "$SITE"
 	MONO_IOMAP=all nohup fastcgi-mono-server4 --applications=/:"$SITE" --socket=tcp:127.0.0.1:$((PORT + 1)) \
