@@ -4,7 +4,7 @@
 #                              ./site.sh stop
 set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
-SITE="$ROOT/003_GALRENOWebConnectorsPlanning/site"
+SITE="$ROOT/GALRENO.Web.Connectors.Planning/site"
 RUN="$SITE/App_Data/run"
 PORT="${2:-${SITE_PORT:-8080}}"
 
@@ -19,9 +19,9 @@ case "$1" in
 start)
 	stop
 	mkdir -p "$SITE/bin" "$RUN"
-	cp "$ROOT"/003_GALRENOWebConnectorsPlanning/bin/Debug/net48/*.dll "$SITE/bin/"
+	cp "$ROOT"/GALRENO.Web.Connectors.Planning/bin/Debug/net48/*.dll "$SITE/bin/"
 	# The documents that the service's binding Locations name (wsdl/) and its schemas (xsd/).
-	mono "$ROOT/003_GALRENOWebConnectorsPlanning/wsdlexport/bin/Debug/net48/WsdlExport.exe" "$SITE/bin" "$SITE" > /dev/null
+	mono "$ROOT/GALRENO.Web.Connectors.Planning/wsdlexport/bin/Debug/net48/WsdlExport.exe" "$SITE/bin" "$SITE" > /dev/null
 	# The stand-in Uni-form database, prepared for the connector by the deployment tool's console.
 	if [ ! -f "$SITE/App_Data/uniform.db" ]; then
 		sqlite3 "$SITE/App_Data/uniform.db" < "$ROOT/stubs/uniform.sql"

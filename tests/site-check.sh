@@ -24,7 +24,7 @@ logon() { soap "$1" $C/actions/LogonToConnector "<LogonToConnector xmlns=\"$C/me
 codelist() { soap "$1" $C/actions/GetCnCodeList "<GetCnCodeList xmlns=\"$C/messagetypes\"><ListName>$2</ListName></GetCnCodeList>"; }
 byref() { soap "$1" $P/actions/GetDcApplicationByReferenceValue "<GetDcApplicationByReferenceValue xmlns=\"$P/messagetypes\"><ReferenceValue>$2</ReferenceValue></GetDcApplicationByReferenceValue>"; }
 
-SITE="$ROOT/003_GALRENOWebConnectorsPlanning/site"
+SITE="$ROOT/GALRENO.Web.Connectors.Planning/site"
 "$ROOT/site.sh" stop
 rm -f "$SITE/App_Data/uniform.db"
 python3 -c "
