@@ -35,8 +35,7 @@ namespace GALRENO.UniformAppServices
 			// becomes O''Brien. Null is returned unchanged.
 			if(strInput != null)
 			{
-				string strRetVal = strInput.Replace("'", "''");
-				return strRetVal;
+				return strInput.Replace("'", "''");
 			}
 			else return strInput;
 		}
@@ -52,8 +51,7 @@ namespace GALRENO.UniformAppServices
 			// C:\dir becomes C:\\dir. Null is returned unchanged.
 			if(strInput != null)
 			{
-				string strRetVal = strInput.Replace(@"\", @"\\");
-				return strRetVal;
+				return strInput.Replace(@"\", @"\\");
 			}
 			else return strInput;
 		}
@@ -90,8 +88,7 @@ namespace GALRENO.UniformAppServices
 			}
 			else
 			{
-				string[] retArr = new string[0];
-				return retArr;
+				return new string[0];
 			}
 		}
 
@@ -105,7 +102,7 @@ namespace GALRENO.UniformAppServices
 		{
 			// Day and month are zero-padded to two digits so the text fits the DD/MM/YYYY mask.
 			string dateString = DateFormatter.GetFormattedDate(datVal);
-			return "TO_DATE('" + dateString + "', 'DD/MM/YYYY')";
+			return "TO_DATE('" + dateString + "', '" + DBMS_DATEFORMAT + "')";
 		}
 
 		/// <summary>
@@ -117,7 +114,7 @@ namespace GALRENO.UniformAppServices
 		public static string DateTimeAsOraToDateString(DateTime datVal)
 		{
 			string dateString = DateFormatter.GetFormattedDateTime(datVal);
-			return "TO_DATE('" + dateString + "', 'DD/MM/YYYY HH24:MI:SS')";
+			return "TO_DATE('" + dateString + "', '" + DBMS_DATETIMEFORMAT + "')";
 		}
 
 		/// <summary>
@@ -131,7 +128,7 @@ namespace GALRENO.UniformAppServices
 			// With only a time mask, Oracle's TO_DATE fills in the first day of the current month
 			// as the date.
 			string dateString = DateFormatter.GetFormattedTime(datVal);
-			return "TO_DATE('" + dateString + "','HH24:MI:SS')";
+			return "TO_DATE('" + dateString + "','" + DBMS_TIMEFORMAT + "')";
 		}
 
 		/// <summary>
