@@ -159,11 +159,8 @@ namespace GALRENO.UniformAppServices
 			// GeneralSettingsConfiguration. Child elements map to the public fields by name. A
 			// field whose element is missing keeps its initialiser value, because the serializer
 			// creates the object through its parameterless constructor.
-			Type type = typeof(GeneralSettingsConfiguration);
-			XmlSerializer serializer = new XmlSerializer(type);
-			GeneralSettingsConfiguration generalSettingsConfiguration =
-			(GeneralSettingsConfiguration) serializer.Deserialize(new XmlNodeReader(section));
-			return generalSettingsConfiguration;
+			XmlSerializer serializer = new XmlSerializer(typeof(GeneralSettingsConfiguration));
+			return serializer.Deserialize(new XmlNodeReader(section));
 		}
 
 	}
@@ -282,7 +279,7 @@ namespace GALRENO.UniformAppServices
 		/// <returns>The encoded string</returns>
 		public static char[] UnWelshify(char inputCharacter)
 		{
-			char[] theBytes;
+			char[] unWelshChars;
 
 
 			// This is the per-character form of the string overload. The four special characters
@@ -291,15 +288,15 @@ namespace GALRENO.UniformAppServices
 			// one output char per input char.
 			switch (inputCharacter)
 			{
-				case (char)372: theBytes = new char[2] {'^','W'} ; break;
-				case (char)373: theBytes = new char[2] {'^','w'} ; break;
-				case (char)374: theBytes = new char[2] {'^','Y'} ; break;
-				case (char)375: theBytes = new char[2] {'^','y'}; break;
-				default: theBytes = new char[1] {inputCharacter}; break;
+				case (char)372: unWelshChars = new char[2] {'^','W'} ; break;
+				case (char)373: unWelshChars = new char[2] {'^','w'} ; break;
+				case (char)374: unWelshChars = new char[2] {'^','Y'} ; break;
+				case (char)375: unWelshChars = new char[2] {'^','y'}; break;
+				default: unWelshChars = new char[1] {inputCharacter}; break;
 			}
 
 
-			return theBytes;
+			return unWelshChars;
 
 		}
 
