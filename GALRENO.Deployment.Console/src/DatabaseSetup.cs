@@ -17,7 +17,7 @@ namespace GALRENO.Deployment
 		{
 			// Extra arguments beyond the third are ignored.
 			if (args.Length < 3)
-				DiplayUseage();
+				DisplayUsage();
 			else
 			{
 				try
@@ -31,7 +31,7 @@ namespace GALRENO.Deployment
 			}
 		}
 
-		static void DiplayUseage()
+		static void DisplayUsage()
 		{
 			System.Console.WriteLine("The ConnectorDatabaseConfigurationConsole is used to configure a ");
 			System.Console.WriteLine("UNI-form database for operation with a UNI-Form Connector web service");
